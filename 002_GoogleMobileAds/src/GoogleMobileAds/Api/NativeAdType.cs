@@ -1,0 +1,13 @@
+#region
+
+
+#endregion
+
+namespace GoogleMobileAds.Api
+{
+    // Defines native ad types.
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }  // enum NativeAdType
+}
