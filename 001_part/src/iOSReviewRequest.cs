@@ -6,9 +6,10 @@ using UnityEngine;
 public class iOSReviewRequest : MonoBehaviour
 {
     /// <summary>
-    /// Empty body, so calling this has no effect.
+    /// Asks the store for a review.
     /// </summary>
     public void Request()
     {
+        UnityEngine.iOS.Device.RequestStoreReview();
     }
 }

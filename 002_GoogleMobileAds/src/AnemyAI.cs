@@ -42,7 +42,7 @@ public class AnemyAI : MonoBehaviour
 
     public GameObject GetActiveBullet()
     {
-        return null;
+        return Resources.Load("arrow2", typeof(GameObject)) as GameObject;
     }
 
     public void RealeaseBullet()
@@ -86,6 +86,9 @@ public class AnemyAI : MonoBehaviour
         velocityMagnitude = rhs / lhs;
         velocityMagnitude = Mathf.Sqrt(Mathf.Abs(velocityMagnitude));
         velocity = new Vector2(velocityMagnitude * cosOfTheta, velocityMagnitude * sinOfTheta);
+        Rigidbody2D rb = currentBullet.GetComponent<Rigidbody2D>();
+        rb.bodyType = RigidbodyType2D.Dynamic;
+        rb.velocity = velocity;
 
         // Faces along the velocity, then turns forward onto +x so the sprite's right side points
         // down the path.

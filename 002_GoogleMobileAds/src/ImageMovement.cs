@@ -53,6 +53,10 @@ public class ImageMovement : EventTrigger
 
 	public override void OnPointerClick (PointerEventData data)
 	{
+		if (!isAnimPlayed) {
+			isAnimPlayed = true;
+			StartCoroutine (FlipAnim ());
+		}
 	}
 	/// <summary>
 	/// Turns 90 degrees in ten 9-degree steps, reveals the first child, then turns back. The cached
