@@ -38,6 +38,9 @@ public class ComponentTests : GameTest
         image.OnBeginDrag(new PointerEventData());
         image.OnDrag(new PointerEventData());
         Assert.Equal(new Vector3(300, 200, 0), card.transform.position);
+        Engine.SetPointer(new Vector3(400, 250, 0), false);
+        image.OnEndDrag(new PointerEventData());
+        Assert.Equal(new Vector3(400, 250, 0), card.transform.position);
         image.OnPointerClick(new PointerEventData());
         Engine.Run(0.5f);
         Assert.True(face.activeSelf);
