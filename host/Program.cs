@@ -91,9 +91,8 @@ public static class Program
     static void Fall(string who)
     {
         string tag = who == "enemy" ? "stick" : who == "player" ? "Bowman" : throw new ArgumentException("fall enemy or fall player");
-        GameObject fallen = FindObject<Transform>(tag);
-        if (fallen != null)
-            Engine.Collide(FindObject<destroyObject>(null), fallen, fallen.transform.position);
+        GameObject fallen = FindObject<Transform>(tag) ?? throw new ArgumentException("no " + who + " to fall");
+        Engine.Collide(FindObject<destroyObject>(null), fallen, fallen.transform.position);
     }
 
     static GameObject FindObject<T>(string tag) where T : Component
