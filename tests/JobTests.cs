@@ -99,6 +99,20 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void BodyHitsCountForTheEnemyThatIsStruck()
+    {
+        Do("level 6", "down 640 360", "up 700 360", "hit enemy-body", "wait 1", "down 640 360", "up 700 360", "hit enemy-body");
+        AnemyShootAI[] enemies = Object.FindObjectsOfType<AnemyShootAI>();
+        Assert.Equal(2, enemies.Length);
+        Assert.False(enemies[0].shot);
+        Do("wait 0.1", "down 640 360", "up 700 360");
+        damage other = Object.FindObjectsOfType<damage>().Last(d => d.gameObject.tag == "body");
+        Engine.Collide(other.gameObject, Flying("Arrow").gameObject, Vector2.right);
+        Assert.Equal(0.5f, enemies[1].health.transform.localScale.x);
+        Assert.True(other.Base.GetComponents<FixedJoint2D>().All(j => j.enabled));
+    }
+
+    [Fact]
     public void ThreeBodyHitsBringThePlayerDown()
     {
         GameManager gm = Find<GameManager>();

@@ -20,10 +20,10 @@ public class damage : MonoBehaviour
     private AnemyShootAI asAI;
     public static bool check = true;
     /// <summary>
-    /// Static and shared by all enemy parts; each new part's Start resets it, along with everyone's
-    /// count.
+    /// Body hits on each enemy, shared by all of its parts; each new part's Start resets its own
+    /// enemy's count.
     /// </summary>
-    private static int shotsCount2;
+    private static Dictionary<AnemyShootAI, int> shotsCount2 = new Dictionary<AnemyShootAI, int>();
     private SoundController sc;
     public FixedJoint2D fj2dBow;
     public FixedJoint2D fj2dBowArm;
@@ -35,9 +35,8 @@ public class damage : MonoBehaviour
         spriteR = gameObject.GetComponent<SpriteRenderer>();
         current = spriteR.color;
         gm = FindObjectOfType<GameManager>();
-        asAI = FindObjectOfType<AnemyShootAI>();
-        // asAI is the first AnemyShootAI found, so it may not be this enemy's own.
-        shotsCount2 = 0;
+        asAI = GetComponentInParent<AnemyShootAI>();
+        shotsCount2[asAI] = 0;
         sc = FindObjectOfType<SoundController>();
 
     }
@@ -81,13 +80,13 @@ public class damage : MonoBehaviour
                 col.transform.parent = transform;
                 col.transform.Translate(depth * Vector2.right);
                 transform.parent = col.transform;
-                shotsCount2++;
+                shotsCount2[asAI]++;
                 print("hit body enemy");
                 Destroy(col.gameObject.GetComponent<Collider2D>());
 
                 Destroy(col.gameObject.GetComponent<Rigidbody2D>());
                 asAI.HealthBar(0.5f);
-                if (shotsCount2 > 1)
+                if (shotsCount2[asAI] > 1)
                 {
                     asAI.HealthBar(1f);
                     // The upper bound is exclusive, so rand is 1 or 2, an even pick between the
@@ -168,6 +167,7 @@ public class damage : MonoBehaviour
                 Vector3 pointOfCollision = col.contacts[0].point;
 
                 temp.transform.position = pointOfCollision;
+                StartCoroutine(BloodDestroy(temp));
 
                 col.transform.parent = transform;
                 col.transform.Translate(depth * Vector2.right);
