@@ -68,7 +68,7 @@ public class BowMandamage : MonoBehaviour {
                 Vector3 pointOfCollision = col.contacts[0].point;
 
                 temp.transform.position = pointOfCollision;
-                
+                StartCoroutine(BloodDestroy(temp));
 
                 // The arrow is made a child of the part, pushed 0.1 units in, and the part is then
                 // re-parented under the arrow, so the two stay stuck together.
@@ -176,8 +176,7 @@ public class BowMandamage : MonoBehaviour {
 
             }
 
-            // The arrow is destroyed 2 s after the hit, together with the blood when it has been
-            // parented under the part.
+            // The arrow is destroyed 2 s after the hit, as the blood is.
             StartCoroutine(BloodDestroy(col.gameObject));
 
         }
