@@ -80,12 +80,15 @@ public class ComponentTests : GameTest
         // Level from the start with speed v, the arrow falls 5 over 10: v = sqrt(9.81 * 10 * 10 / (2 * 5)).
         Assert.Equal(Math.Sqrt(98.1), arrow.velocity.x, 3);
         Assert.Equal(0, arrow.velocity.y, 3);
+        // The arrow, not the enemy, turns onto its path, its right side pointing back as rotateArrow2 turns it.
+        Assert.Equal(-1, (arrow.transform.rotation * Vector3.right).x, 3);
+        Assert.Equal(Quaternion.identity, shooter.transform.rotation);
 
         shooter.startPosition.transform.position = new Vector3(1, 2, 0);
         shooter.RealeaseBullet();
         Assert.Equal("Arrow2", shooter.currentBullet.tag);
         Assert.Equal(8, shooter.currentBullet.layer);
-        Assert.Equal(shooter.transform.TransformPoint(new Vector3(1, 2, 0)), shooter.currentBullet.transform.position);
+        Assert.Equal(new Vector3(1, 2, 0), shooter.currentBullet.transform.position);
     }
 
     static GameObject Inactive(string name)

@@ -48,7 +48,7 @@ public class AnemyAI : MonoBehaviour
     public void RealeaseBullet()
     {
         GameObject bullet = GetActiveBullet();
-        this.currentBullet = Instantiate(bullet, this.transform.TransformPoint(this.startPosition.transform.position), Quaternion.identity);
+        this.currentBullet = Instantiate(bullet, this.startPosition.transform.position, Quaternion.identity);
         currentBullet.layer = 8;
     }
 
@@ -94,7 +94,7 @@ public class AnemyAI : MonoBehaviour
         // down the path.
         Quaternion rotateToTraj = Quaternion.LookRotation(velocity);
         rotateToTraj *= Quaternion.FromToRotation(Vector3.forward, Vector3.right);
-        transform.rotation = rotateToTraj;
+        currentBullet.transform.rotation = rotateToTraj;
     }
 
     
