@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour {
 		sc.BackGround ();
 		sc.BackGround2 ();
 	}
-	void FixedUpdate () {
+	void Update () {
 		asAI = FindObjectOfType<AnemyShootAI> ();
 
 		// Input is handled only while forceApply is true. It is cleared on launch and at round
