@@ -1,8 +1,3 @@
-#region
-
-
-#endregion
-
 namespace GoogleMobileAds.Api
 {
     // Represents the location to place a banner ad on the screen.

@@ -1,10 +1,6 @@
-#region
-
 using System;
 
 using GoogleMobileAds.Api;
-
-#endregion
 
 namespace GoogleMobileAds.Common
 {

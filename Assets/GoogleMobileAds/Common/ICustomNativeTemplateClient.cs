@@ -1,10 +1,4 @@
-#region
-
 using System.Collections.Generic;
-
-using GoogleMobileAds.Api;
-using GoogleMobileAds.Common;
-#endregion
 
 namespace GoogleMobileAds.Common
 {

@@ -1,8 +1,3 @@
-#region
-
-using GoogleMobileAds.Api;
-#endregion
-
 namespace GoogleMobileAds.Common
 {
     /// <summary>
