@@ -18,7 +18,7 @@ public class AnemyShootAI : MonoBehaviour {
     public GameObject point1, point2, point3, point4;
     public GameObject[] enemyPosition;
     public GameObject bowAnemy;
-    private int r;
+    private int slot;
     public bool shot;
     private SoundController sc;
     private GameManager gm;
@@ -33,10 +33,10 @@ public class AnemyShootAI : MonoBehaviour {
         health.transform.localScale = new Vector3(0f, 1f, 1f);
         // The spawn slot comes from GameManager, and FixedUpdate picks the bow angle from the same
         // index.
-        r = gm.positionCount;
-        transform.position = enemyPosition[r].transform.position;
+        slot = gm.positionCount;
+        transform.position = enemyPosition[slot].transform.position;
 
-        Vector3 temp = enemyPosition[r].transform.position;
+        Vector3 temp = enemyPosition[slot].transform.position;
         temp.x -= 1f;//in order to match the arm postion
       
         Quaternion rot = direction.transform.rotation;
@@ -51,9 +51,6 @@ public class AnemyShootAI : MonoBehaviour {
         rb = ShotArrow.GetComponent<Rigidbody2D>();
         ShotArrow.transform.position = arrowPosition.transform.position;
         ShotArrow.transform.rotation = Arm.transform.rotation;
-        temp = ShotArrow.transform.position;
-        temp.y = temp.y;
-        ShotArrow.transform.position = temp;
         // Parenting to the arm makes the arrow follow the aiming arm until it is released.
         ShotArrow.transform.parent = Arm.transform;
         ShotArrow.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -78,10 +75,8 @@ public class AnemyShootAI : MonoBehaviour {
     void FixedUpdate () {
 
         
-        Vector3 temp = health.transform.localScale;
-        float val3 = temp.x;
         // A full bar shows the drawn string, so the bow looks released once the enemy is dead.
-        if(val3>=1f)
+        if(health.transform.localScale.x>=1f)
         {
             StRing2.SetActive(false);
             StRing.SetActive(true);
@@ -90,19 +85,19 @@ public class AnemyShootAI : MonoBehaviour {
 
         // Slot 2 aims at −15 degrees, and slots 0 and 1 at 5 degrees; this runs every physics
         // step.
-        if (r == 2)
+        if (slot == 2)
         {
             Quaternion rot = direction.transform.rotation;
             direction.transform.rotation = Quaternion.Euler(rot.x, rot.y, -15);
         }
 
-        if (r == 1)
+        if (slot == 1)
         {
             Quaternion rot = direction.transform.rotation;
             direction.transform.rotation = Quaternion.Euler(rot.x, rot.y, 5);
         }
 
-        if (r == 0)
+        if (slot == 0)
         {
             Quaternion rot = direction.transform.rotation;
             direction.transform.rotation = Quaternion.Euler(rot.x, rot.y, 5);
@@ -209,9 +204,9 @@ public class AnemyShootAI : MonoBehaviour {
 
         float dx = rb.velocity.x;
         float dy = rb.velocity.y;
-        float rotation = Mathf.Sqrt(dx * dx + dy * dy);
+        float speed = Mathf.Sqrt(dx * dx + dy * dy);
 
-        float value = 1 + Mathf.Atan2(dy, rotation) * 180 / Mathf.PI;
+        float value = 1 + Mathf.Atan2(dy, speed) * Mathf.Rad2Deg;
 
     }
 
@@ -224,9 +219,6 @@ public class AnemyShootAI : MonoBehaviour {
         ShotArrow = Instantiate(Resources.Load("arrow2", typeof(GameObject))) as GameObject;
         rb = ShotArrow.GetComponent<Rigidbody2D>();
         ShotArrow.transform.position = arrowPosition.transform.position;
-        Vector3 temp = ShotArrow.transform.position;
-        temp.y = temp.y;
-        ShotArrow.transform.position = temp;
         ShotArrow.transform.parent = Arm.transform;
         ShotArrow.transform.localScale = new Vector3(1f, 1f, 1f);
         ShotArrow.transform.rotation = Arm.transform.rotation;
@@ -241,13 +233,11 @@ public class AnemyShootAI : MonoBehaviour {
     public void HealthBar(float val)
     {
 
-        Vector3 temp = health.transform.localScale;
-        float val2 = temp.x;
-        if (val2<1f)
+        if (health.transform.localScale.x<1f)
         {
-            Vector3 temp1 = health.transform.localScale;
-            temp1.x += val;
-            health.transform.localScale = temp1;
+            Vector3 scale = health.transform.localScale;
+            scale.x += val;
+            health.transform.localScale = scale;
         }
         
     }
