@@ -41,7 +41,7 @@ public class GameManager : MonoBehaviour {
 	public bool rotate;
 	private LineRenderer lr;
 	private bool linedraw;
-	int emenyCount;
+	int spawnedThisRound;
 	public GameObject levelPanel;
 	public int positionCount;
 	public GameObject hurdle;
@@ -86,9 +86,9 @@ public class GameManager : MonoBehaviour {
 		rb = ShotArrow.GetComponent<Rigidbody2D>();
 		ShotArrow.transform.position = arrowPosition.transform.position;
 		ShotArrow.transform.rotation = Arm.transform.rotation;
-		Vector3 xx=ShotArrow.transform.position;
-		xx.y=xx.y-0.05f;
-		ShotArrow.transform.position=xx;
+		Vector3 arrowPos=ShotArrow.transform.position;
+		arrowPos.y=arrowPos.y-0.05f;
+		ShotArrow.transform.position=arrowPos;
 		ShotArrow.transform.parent = Arm.transform;
 		ShotArrow.transform.localScale = new Vector3(1, 1, 1);
 		rePos = point3.transform.position;
@@ -106,17 +106,13 @@ public class GameManager : MonoBehaviour {
 			if (Input.GetMouseButtonDown (0)) {
 				play.SetActive (false);
 				asAI.shot = true;
-				startpos = (Vector2)Input.mousePosition;
-				Vector2 temp;
-
-				temp = startpos;
-				startpos = (Vector2)Camera.main.ScreenToWorldPoint (temp);
+				startpos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				Quaternion rot = arrow.transform.rotation;
 				// The arrow tilts 10 degrees per world unit of touch height, inverted. For
 				// example, a touch at y = 2 gives -20 degrees.
 				arrow.transform.rotation = Quaternion.Euler (rot.x, rot.y, (-startpos.y) * 10); // rotate arrow
 
-				Vector3 ringPosition = (Vector3)startpos;
+				Vector3 ringPosition = startpos;
 				ring1.transform.position=ringPosition;
 				ring1.SetActive(true);
 
@@ -133,17 +129,10 @@ public class GameManager : MonoBehaviour {
 				
 				rotate = false;
 
-				currentpos = (Vector2)Input.mousePosition;
-				Vector2 temp1;
-				temp1 = currentpos;
-
-				currentpos = (Vector2)Camera.main.ScreenToWorldPoint (temp1);
+				currentpos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				Quaternion rot = arrow.transform.rotation;
 				arrow.transform.rotation = Quaternion.Euler (rot.x, rot.y, (-currentpos.y) * 10);
-				Vector3 v3;
-				v3 = new Vector3 ();
-
-				float distance = Vector3.Distance ((Vector3)startpos, (Vector3)currentpos);
+				float distance = Vector3.Distance (startpos, currentpos);
 				print ("distance is " + currentpos);
 
 				// A position already in the list is skipped, so the line only updates when the
@@ -151,27 +140,23 @@ public class GameManager : MonoBehaviour {
 				if (!pointsList.Contains (currentpos)) {
 					pointsList.Add (currentpos);
 					lr.SetVertexCount (2);
-						v3 = (Vector3)pointsList [pointsList.Count - 1];
-						v3.z = 0;
-						lr.SetPosition (1, v3);
+						Vector3 lineEnd = pointsList [pointsList.Count - 1];
+						lr.SetPosition (1, lineEnd);
 					// The texture tiles twice per world unit of drag, so a 1.5 unit drag shows 3
 					// repeats.
 					lr.material.SetTextureScale ("_MainTex", new Vector2 (distance*2, 1f));
 
-					ring2.transform.position = (Vector3)currentpos;
+					ring2.transform.position = currentpos;
 					ring2.SetActive (true);
 				}
 			}
 			if (Input.GetMouseButtonUp (0)&&linedraw) {
 				rb.isKinematic = false;
 				rotate = true;
-				endpos = (Vector2)Input.mousePosition;
-				Vector2 temp1;
-				temp1 = endpos;
-				endpos = (Vector2)Camera.main.ScreenToWorldPoint (temp1);
+				endpos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				// length is taken before endpos is snapped and clamped below, so that adjustment
 				// never changes launch speed.
-				final = (Vector3)endpos - (Vector3)startpos;
+				final = endpos - startpos;
 				length = final.magnitude;
 				// endpos.y is forced to -1 or -2, and endpos.x is clamped to [-4, 4].
 				if (endpos.y > -2) {
@@ -248,7 +233,7 @@ public class GameManager : MonoBehaviour {
 			float velY = rb.velocity.y;
 			float magnitude = Mathf.Sqrt (velX* velX + velY*velY);
 
-			FlipAngle = 1+Mathf.Atan2 (velY, magnitude) * 180 / Mathf.PI;
+			FlipAngle = 1+Mathf.Atan2 (velY, magnitude) * Mathf.Rad2Deg;
 		}
 		/// <summary>
 		/// rb now points at the new arrow, and the launched arrow keeps its own body. Setting
@@ -262,9 +247,9 @@ public class GameManager : MonoBehaviour {
 			ShotArrow.transform.position = arrowPosition.transform.position;
 
 
-			Vector3 xx=ShotArrow.transform.position;
-			xx.y=xx.y-0.05f;
-			ShotArrow.transform.position=xx;
+			Vector3 arrowPos=ShotArrow.transform.position;
+			arrowPos.y=arrowPos.y-0.05f;
+			ShotArrow.transform.position=arrowPos;
 
 			ShotArrow.transform.parent = Arm.transform;
 			ShotArrow.transform.localScale = new Vector3(1, 1, 1);
@@ -285,86 +270,86 @@ public class GameManager : MonoBehaviour {
 			rb = ShotArrow.GetComponent<Rigidbody2D>();
 			ShotArrow.transform.position = arrowPosition.transform.position;
 
-			Vector3 xx=ShotArrow.transform.position;
-			xx.y=xx.y+0.15f;
-			ShotArrow.transform.position=xx;
+			Vector3 arrowPos=ShotArrow.transform.position;
+			arrowPos.y=arrowPos.y+0.15f;
+			ShotArrow.transform.position=arrowPos;
 
 			ShotArrow.transform.parent = Arm.transform;
 			ShotArrow.transform.localScale = new Vector3(1, 1, 1);
 			ShotArrow.transform.rotation = Arm.transform.rotation;
 		}
 		/// <summary>
-		/// Round n ends once emenyCount reaches 1, 2, 3, 5, 7, 9, 11, 12, 13, 15 for rounds 1 to
-		/// 10. Rounds 6 and up also show the hurdle.
+		/// Round n ends once spawnedThisRound reaches 1, 2, 3, 5, 7, 9, 11, 12, 13, 15 for rounds
+		/// 1 to 10. Rounds 6 and up also show the hurdle.
 		/// </summary>
 		public void createAnemy()
 		{
 			enemycount++;
-			print ("enemy ahead" + emenyCount);
+			print ("enemy ahead" + spawnedThisRound);
 			print ("Round is " + round);
-			if (emenyCount == 1 && round == 1) {
+			if (spawnedThisRound == 1 && round == 1) {
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			} 
-			if (emenyCount == 2 && round == 2) {
+			if (spawnedThisRound == 2 && round == 2) {
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			} 
-			if (emenyCount == 3 && round == 3) {
+			if (spawnedThisRound == 3 && round == 3) {
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			}
-			if (emenyCount == 5 && round == 4) {
+			if (spawnedThisRound == 5 && round == 4) {
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			} 
-			if (emenyCount == 7 && round == 5) {
+			if (spawnedThisRound == 7 && round == 5) {
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			} 
-			if (emenyCount == 9 && round == 6) {
+			if (spawnedThisRound == 9 && round == 6) {
 				hurdle.SetActive (true);
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			}
-			if (emenyCount == 11 && round == 7) {
+			if (spawnedThisRound == 11 && round == 7) {
 				hurdle.SetActive (true);
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			} 
-			if (emenyCount == 12 && round == 8) {
+			if (spawnedThisRound == 12 && round == 8) {
 				hurdle.SetActive (true);
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			}
-			if (emenyCount == 13 && round == 9) {
+			if (spawnedThisRound == 13 && round == 9) {
 				hurdle.SetActive (true);
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			}
-			if (emenyCount == 15 && round == 10) {
+			if (spawnedThisRound == 15 && round == 10) {
 				hurdle.SetActive (true);
 				levelPanel.SetActive (true);
 				round++;
-				emenyCount = 0;
+				spawnedThisRound = 0;
 				forceApply = false;
 			}
 
@@ -376,8 +361,8 @@ public class GameManager : MonoBehaviour {
 							chooseNum = Random.Range(0,3);
 					}
 					positionCount = chooseNum;
-					GameObject ShotObj = Instantiate (Resources.Load ("anemy", typeof(GameObject))) as GameObject;
-					emenyCount++;
+					Instantiate (Resources.Load ("anemy", typeof(GameObject)));
+					spawnedThisRound++;
 			}
 
 			// round never goes above 10.
@@ -385,8 +370,8 @@ public class GameManager : MonoBehaviour {
 				round = 10;
 			}
 		// GetInt returns 0 for a missing key, so the first call always stores the current round.
-		int Round = PlayerPrefs.GetInt ("Round");
-		if (Round < round) {
+		int bestRound = PlayerPrefs.GetInt ("Round");
+		if (bestRound < round) {
 			PlayerPrefs.SetInt ("Round", round);
 		}
 			CanvasController.current = round;
@@ -397,12 +382,10 @@ public class GameManager : MonoBehaviour {
 		/// </summary>
 		public void HealthBar(float val)
 		{
-			Vector3 a=health.transform.localScale;
-			float y =a.x;
-			if (y < 1) {
-				Vector3 aa = health.transform.localScale;
-				aa.x += val;
-				health.transform.localScale = aa;
+			if (health.transform.localScale.x < 1) {
+				Vector3 scale = health.transform.localScale;
+				scale.x += val;
+				health.transform.localScale = scale;
 			}
 		}
 			/// <summary>
