@@ -104,8 +104,8 @@ public class BowMandamage : MonoBehaviour {
                     hinhJ[3].limits = limits;
 
                     // Only the first FixedJoint2D on Base is released here.
-                    FixedJoint2D[] hinge = Base.GetComponents<FixedJoint2D>();
-                    hinge[0].enabled = false;
+                    FixedJoint2D[] baseJoints = Base.GetComponents<FixedJoint2D>();
+                    baseJoints[0].enabled = false;
                     fj2dBow.enabled = false;
                     // The loose bow falls under gravity.
                     fj2dBow.GetComponent<Rigidbody2D>().gravityScale = 1f;
@@ -162,9 +162,9 @@ public class BowMandamage : MonoBehaviour {
                 hinhJ[2].limits = limits;
                 hinhJ[3].limits = limits;
 
-                FixedJoint2D[] hinge = Base.GetComponents<FixedJoint2D>();
+                FixedJoint2D[] baseJoints = Base.GetComponents<FixedJoint2D>();
               
-                hinge[0].enabled = false;
+                baseJoints[0].enabled = false;
                 fj2dBow.enabled = false;
                 fj2dBow.GetComponent<Rigidbody2D>().gravityScale = 1f;
                 fj2dBowArm.enabled = false;

@@ -23,7 +23,7 @@ public class damage : MonoBehaviour
     /// Body hits on each enemy, shared by all of its parts; each new part's Start resets its own
     /// enemy's count.
     /// </summary>
-    private static Dictionary<AnemyShootAI, int> shotsCount2 = new Dictionary<AnemyShootAI, int>();
+    private static Dictionary<AnemyShootAI, int> shotsCount = new Dictionary<AnemyShootAI, int>();
     private SoundController sc;
     public FixedJoint2D fj2dBow;
     public FixedJoint2D fj2dBowArm;
@@ -36,7 +36,7 @@ public class damage : MonoBehaviour
         current = spriteR.color;
         gm = FindObjectOfType<GameManager>();
         asAI = GetComponentInParent<AnemyShootAI>();
-        shotsCount2[asAI] = 0;
+        shotsCount[asAI] = 0;
         sc = FindObjectOfType<SoundController>();
 
     }
@@ -80,13 +80,13 @@ public class damage : MonoBehaviour
                 col.transform.parent = transform;
                 col.transform.Translate(depth * Vector2.right);
                 transform.parent = col.transform;
-                shotsCount2[asAI]++;
+                shotsCount[asAI]++;
                 print("hit body enemy");
                 Destroy(col.gameObject.GetComponent<Collider2D>());
 
                 Destroy(col.gameObject.GetComponent<Rigidbody2D>());
                 asAI.HealthBar(0.5f);
-                if (shotsCount2[asAI] > 1)
+                if (shotsCount[asAI] > 1)
                 {
                     asAI.HealthBar(1f);
                     // The upper bound is exclusive, so rand is 1 or 2, an even pick between the
@@ -121,10 +121,10 @@ public class damage : MonoBehaviour
                     hinhJ[2].limits = limits;
                     hinhJ[3].limits = limits;
 
-                    FixedJoint2D[] hinge = Base.GetComponents<FixedJoint2D>();
-                    hinge[0].enabled = false;
+                    FixedJoint2D[] baseJoints = Base.GetComponents<FixedJoint2D>();
+                    baseJoints[0].enabled = false;
                     // Base needs at least two FixedJoint2D components, or this throws.
-                    hinge[1].enabled = false;
+                    baseJoints[1].enabled = false;
                     fj2dBow.enabled = false;
                     fj2dBowArm.enabled = false;
 
@@ -185,9 +185,9 @@ public class damage : MonoBehaviour
                 hinhJ[2].limits = limits;
                 hinhJ[3].limits = limits;
 
-                FixedJoint2D[] hinge = Base.GetComponents<FixedJoint2D>();
-                hinge[0].enabled = false;
-                hinge[1].enabled = false;
+                FixedJoint2D[] baseJoints = Base.GetComponents<FixedJoint2D>();
+                baseJoints[0].enabled = false;
+                baseJoints[1].enabled = false;
                 fj2dBow.enabled = false;
                 fj2dBowArm.enabled = false;
 
