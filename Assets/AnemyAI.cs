@@ -16,22 +16,22 @@ public class AnemyAI : MonoBehaviour
     /// <summary>
     /// Static, so the spawn slot cycles 0, 1, 2, 0 across every AnemyAI in the session.
     /// </summary>
-    private static int p = 0;
+    private static int nextSlot = 0;
 
     void Start()
     {
        
-        transform.position = enemyPosition[p].transform.position;
-        Vector3 temp = enemyPosition[p].transform.position;
+        transform.position = enemyPosition[nextSlot].transform.position;
+        Vector3 temp = enemyPosition[nextSlot].transform.position;
         // Shifts the bow 1.7 units left of the spawn point so it lines up with the arm.
         temp.x -= 1.7f; //in order to match the arm postion
         bowAnemy.transform.position = temp;
-        p++;
+        nextSlot++;
 
         // Wraps after the third slot; enemyPosition needs at least three entries.
-        if (p>2)
+        if (nextSlot>2)
         {
-            p = 0;
+            nextSlot = 0;
         }
 
 
@@ -60,7 +60,7 @@ public class AnemyAI : MonoBehaviour
     {
         print("in");
         this.currentBullet = Resources.Load("arrow2", typeof(GameObject)) as GameObject;
-        currentBullet = Instantiate(currentBullet, this.startPosition.transform.position, Quaternion.identity) as GameObject;
+        currentBullet = Instantiate(currentBullet, this.startPosition.transform.position, Quaternion.identity);
         print("out");
         // theta is turned into radians in place, so every further call converts it again.
         theta *= Mathf.Deg2Rad;
