@@ -14,7 +14,7 @@ public class CanvasController : MonoBehaviour
     /// <summary>
     /// Static, so it survives the scene reload in PlayCurrent and relaunches the same level.
     /// </summary>
-    private static bool reply = false;
+    private static bool replayCurrent = false;
     private SoundController sc;
 
     // Use this for initialization
@@ -39,10 +39,10 @@ public class CanvasController : MonoBehaviour
 
         }
 
-        if(reply)
+        if(replayCurrent)
         {
             LevelGame(current);
-            reply = false;
+            replayCurrent = false;
         }
            
 
@@ -107,7 +107,7 @@ public class CanvasController : MonoBehaviour
     public void PlayCurrent()
     {
         sc.ButtonClickPlay();
-        reply = true;
+        replayCurrent = true;
         SceneManager.LoadScene(0);
 
     }
